@@ -55,6 +55,7 @@ public class GridNode : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
         }
         set
         {
+            _colorMode = value;
             switch (value)
             {
                 case NodeColorMode.Neutral:
