@@ -7,6 +7,7 @@ using UnityEngine;
 
 GameObject managers = new GameObject("Managers");
 ResourceManager resources = managers.AddComponent<ResourceManager>();
+resources.gridSquareSprite = new Sprite();
 resources.neutralNodeColor = new Color(0.5f, 0.5f, 0.5f);
 resources.moveIndicatorColor = new Color(1, 1, 0);
 resources.doNodeRotations = true;
