@@ -48,15 +48,17 @@ while ((line = Console.ReadLine()) != null)
     if (words[0] == "pause")
         GameManager.Main.GamePaused = !GameManager.Main.GamePaused;
     if (words[0] == "down")
+    {
         Input.touchCount++;
-    if (words[0] == "down")
         node?.OnPointerDown(null);
+    }
     if (words[0] == "enter")
         node?.OnPointerEnter(null);
     if (words[0] == "up")
+    {
         node?.OnPointerUp(null);
-    if (words[0] == "up")
         Input.touchCount--;
+    }
     MonoBehaviour.RunFrame();
     PrintGrid();
 }
