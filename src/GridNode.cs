@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
       
 public class GridNode : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler
 {
@@ -20,6 +21,8 @@ public class GridNode : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
     [SerializeField] Vector2Int _gridPos;
 
     [SerializeField] GridObject _contents;
+
+    UnityAction<PlayerChip, GridNode> _playerMovedListener;
     
     public CircleCollider2D MainCollider
     {
@@ -205,10 +208,15 @@ public class GridNode : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
         StopAllCoroutines();
     }
 
+    void OnDestroy()
+    {
+        Events.PlayerMoved.RemoveListener(_playerMovedListener);
+    }
+
     void SubscribeEvents()
     {
         // Whenever a player lands on a node, refresh its color from its contents
-        Events.PlayerMoved.AddListener((player, node) =>
+        Events.PlayerMoved.AddListener(_playerMovedListener = (player, node) =>
         {
             HandlePlayerMovement(node);
         });
@@ -238,6 +246,7 @@ public class GridNode : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, I
     {
         if (Contents != null)
             Contents.Remove();
+        ParentGrid.Nodes.Remove(GridPos);
         Destroy(gameObject);
     }
     

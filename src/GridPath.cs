@@ -25,5 +25,5 @@ public struct GridPath
         return equal;
     }
 
-    public override int GetHashCode() => base.GetHashCode();
+    public override int GetHashCode() => PathNodes.Count;
 }

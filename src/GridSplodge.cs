@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [Serializable]
@@ -20,17 +21,16 @@ public struct GridSplodge
             List<Vector2Int> newNodes = new();
             foreach (Vector2Int node in SplodgeNodes)
             {
-                // Nodes already listed before this round are skipped, so each node expands only
-                // once.
+                // Nodes that had their turn in an earlier round are skipped, so each node expands at
+                // most once.
                 if (!propagated.Contains(node))
                 {
-                    newNodes.AddRange(node.GetSurroundingPoints(false));
-                    // A roll above propagateChance removes node from this round's additions.
-                    if(UnityEngine.Random.Range(0f, 1f) > propagateChance) newNodes.Remove(node);
+                    // A roll above propagateChance keeps node from spreading.
+                    if(UnityEngine.Random.Range(0f, 1f) <= propagateChance) newNodes.AddRange(node.GetSurroundingPoints(false));
                 }
             }
-            SplodgeNodes.AddRange(newNodes);
             propagated.AddRange(SplodgeNodes);
+            SplodgeNodes.AddRange(newNodes.Except(SplodgeNodes).ToList());
         }
     }
     
@@ -48,5 +48,5 @@ public struct GridSplodge
         return equal;
     }
 
-    public override int GetHashCode() => base.GetHashCode();
+    public override int GetHashCode() => SplodgeNodes.Count;
 }

@@ -112,5 +112,6 @@ public class GridNodeTests
         node.RemoveNode();
 
         Assert.True(piece == null && node == null);
+        Assert.Single(scene[0, 0].GetSurroundingNodes());
     }
 }

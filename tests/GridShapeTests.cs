@@ -25,14 +25,15 @@ public class GridShapeTests
     {
         Vector2Int centre = new Vector2Int(5, 5);
         Assert.Equal(new[] { centre }, new GridSplodge(centre, 0, 1).SplodgeNodes);
-        // A roll at or under propagateChance keeps the node among the additions
-        Assert.Equal(6, new GridSplodge(centre, 1, 1).SplodgeNodes.Count);
+        // A roll above propagateChance keeps a node from spreading
+        Assert.Equal(new[] { centre }, new GridSplodge(centre, 1, 0).SplodgeNodes);
 
-        GridSplodge splodge = new GridSplodge(centre, 1, 0);
+        GridSplodge splodge = new GridSplodge(centre, 2, 1);
         Assert.Equal(centre, splodge.SplodgeNodes[0]);
-        Assert.Equal(5, splodge.SplodgeNodes.Count);
-        Assert.DoesNotContain(new Vector2Int(6, 6), splodge.SplodgeNodes);
-        Assert.Equal(splodge, new GridSplodge(centre, 1, 0));
-        Assert.NotEqual(splodge, new GridSplodge(new Vector2Int(0, 0), 1, 0));
+        Assert.Equal(13, splodge.SplodgeNodes.Count);
+        Assert.Contains(new Vector2Int(7, 5), splodge.SplodgeNodes);
+        Assert.DoesNotContain(new Vector2Int(7, 6), splodge.SplodgeNodes);
+        Assert.Equal(splodge, new GridSplodge(centre, 2, 1));
+        Assert.NotEqual(splodge, new GridSplodge(new Vector2Int(0, 0), 2, 1));
     }
 }

@@ -18,5 +18,6 @@ public class UnityEvent<T0, T1>
     UnityAction<T0, T1> _calls;
 
     public void AddListener(UnityAction<T0, T1> call) => _calls += call;
+    public void RemoveListener(UnityAction<T0, T1> call) => _calls -= call;
     public void Invoke(T0 arg0, T1 arg1) => _calls?.Invoke(arg0, arg1);
 }

@@ -22,6 +22,7 @@ public class Object
             if (behaviour.enabled)
                 behaviour.Send("OnDisable");
             behaviour.StopAllCoroutines();
+            behaviour.Send("OnDestroy");
         }
         obj._destroyed = true;
         if (obj is GameObject gameObject)
